@@ -16,7 +16,7 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		public GameObject gameObject;
+		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
 
@@ -119,13 +119,17 @@ namespace UnityEngine
 				next.script.Call(next.method);
 			}
 			if (levelToLoad is int level)
-			{
-				levelToLoad = null;
-				objects.Clear();
-				invokes.Clear();
-				Time.timeSinceLevelLoad = 0;
-				loadLevel(level);
-			}
+				LoadLevel(level);
+		}
+
+		/// <summary>Ends the current scene, with its objects and pending Invokes, and has the host build the given one.</summary>
+		public static void LoadLevel(int level)
+		{
+			levelToLoad = null;
+			objects.Clear();
+			invokes.Clear();
+			Time.timeSinceLevelLoad = 0;
+			loadLevel(level);
 		}
 	}
 

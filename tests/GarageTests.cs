@@ -1,29 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class GarageTests
+public class GarageTests : SceneTest
 {
-	[Fact]
-	public void BuyVehicleSpendsSavedCoins()
+	static VehicleSelectionScript Garage { get { return (VehicleSelectionScript)Program.scene; } }
+
+	static string[] Shown()
 	{
-		PlayerPrefs.path = System.IO.Path.GetTempFileName();
-		PlayerPrefs.DeleteAll();
+		return Garage.Vehicle.Where(car => car.activeSelf).Select(car => car.name).ToArray();
+	}
+
+	[Fact]
+	public void OpenShowsSavedCoinsAndTheOwnedFirstCar()
+	{
+		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 1234);
+		Program.Open(0);
+		Assert.Equal("1234", Garage.CoinsTxt.text);
+		Assert.Equal(new[] { "Car1" }, Shown());
+		Assert.True(Garage.SelectBtnPanel.activeSelf);
+		Assert.False(Garage.BuyButton.activeSelf);
+		Assert.NotEqual(0f, Garage.Vehicle[0].transform.eulerAngles.y);
+	}
+
+	[Fact]
+	public void BrowsingWrapsAtBothEnds()
+	{
+		Program.Open(0);
+		Do("PreviousVehicle");
+		Assert.Equal(new[] { "Car9" }, Shown());
+		Do("NextVehicle");
+		Assert.Equal(new[] { "Car1" }, Shown());
+	}
+
+	[Fact]
+	public void BuyVehicleSpendsSavedCoinsAndOwnsTheCar()
+	{
 		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 12000);
-		var garage = new GameObject("Garage").AddComponent<VehicleSelectionScript>();
-		garage.audio = garage.gameObject.AddComponent<AudioSource>();
-		garage.Vehicle = new[] { new GameObject("Car1"), new GameObject("Car2") };
-		foreach (var f in typeof(VehicleSelectionScript).GetFields())
-			if (f.FieldType == typeof(GameObject))
-				f.SetValue(garage, new GameObject(f.Name));
-			else if (f.FieldType == typeof(Text))
-				f.SetValue(garage, new GameObject(f.Name).AddComponent<Text>());
-		Engine.Frame(0.1f);
-		garage.NextVehicle();
-		garage.BuyVehicle();
+		Program.Open(0);
+		Do("NextVehicle");
+		Assert.True(Garage.BuyButton.activeSelf && Garage.PricePanel.activeSelf);
+		Do("BuyVehicle");
 		Assert.Equal(2000, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsVehicle2Bought?", 0));
+		Assert.True(Garage.SelectBtnPanel.activeSelf);
+		Assert.False(Garage.NotEnoughMoney.activeSelf);
+	}
+
+	[Fact]
+	public void BuyWithTooFewCoinsShowsNotEnoughMoneyAndSpendsNothing()
+	{
+		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 9999);
+		Program.Open(0);
+		Do("NextVehicle", "BuyVehicle");
+		Assert.True(Garage.NotEnoughMoney.activeSelf);
+		Assert.Equal("9999", Garage.CoinsTxt.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("IsVehicle2Bought?", 0));
+	}
+
+	[Fact]
+	public void SelectVehicleSavesTheCarAndLoadsTheRace()
+	{
+		Program.Open(0);
+		Do("NextVehicle", "SelectVehicle");
+		Assert.Equal(1, PlayerPrefs.GetInt("SelectedVehicle", 0));
+		Assert.IsType<LapManager>(Program.scene);
+	}
+
+	[Fact]
+	public void RateUsAndMoreGamesOpenTheirStorePages()
+	{
+		Program.Open(0);
+		var output = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(output);
+		Do("RateUs", "MoreGames");
+		Console.SetOut(console);
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/developer?id=com.fateofthefurious.driftracing", output.ToString());
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/developer?id=Sample+Developer", output.ToString());
 	}
 }

@@ -1,0 +1,64 @@
+using UnityEngine;
+using Xunit;
+
+public class RaceTests : SceneTest
+{
+	static LapManager Race { get { return (LapManager)Program.scene; } }
+
+	[Fact]
+	public void AnEndedDriftAddsItsPointsWithTheTierMultiplier()
+	{
+		Program.Open(1);
+		Do("wait 0.5", "drift", "wait 2");
+		Assert.Equal("AWESOME", Race.Xstate.text);
+		Assert.Equal("+968", Race.TempDriftCounterTxt.text);
+		Do("straight");
+		// 121 frames of 8 points at x3, plus the base.
+		Assert.Equal("You:3872", Race.DriftCounterTxt.text);
+		Assert.Equal(Color.green, Race.TempDriftCounterTxt.color);
+	}
+
+	[Fact]
+	public void ACrashVoidsOnlyTheDriftInProgress()
+	{
+		Program.Open(1);
+		Do("wait 0.5", "drift", "wait 1", "crash", "wait 1", "straight");
+		Assert.Equal("You:0", Race.DriftCounterTxt.text);
+		Assert.Equal(Color.red, Race.TempDriftCounterTxt.color);
+		Assert.Equal("", Race.Xstate.text);
+		Do("wait 0.5", "drift", "wait 1", "straight");
+		Assert.Equal("You:488", Race.DriftCounterTxt.text);
+	}
+
+	[Fact]
+	public void ALapCountsOnlyAfterBothSubPointsInOrderAndThenCompletesTheLevel()
+	{
+		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 100);
+		Program.Open(1);
+		Do("wait 0.5", "drift", "wait 2", "straight");
+		Do("pass Finish", "pass SubPoint2", "pass Finish");
+		Assert.False(Race.MainCamera.activeSelf);
+		Do("pass SubPoint", "pass SubPoint2", "pass Finish");
+		Assert.True(Race.MainCamera.activeSelf);
+		Assert.False(Race.RccCamera.activeSelf);
+		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+		Assert.False(Race.LevelComplete.activeSelf);
+		Do("wait 2");
+		Assert.True(Race.LevelComplete.activeSelf);
+		Assert.True(Race.Defeated.activeSelf && Race.Congrats.activeSelf);
+		Assert.False(Race.Winner.activeSelf || Race.TryAgain.activeSelf);
+		Assert.Equal("RivalImage1", Race.Rival.sprite.name);
+		Assert.Equal(1, PlayerPrefs.GetInt("IsLevel3Bought?", 0));
+	}
+
+	[Fact]
+	public void EscapeLoadsTheRaceAgain()
+	{
+		Program.Open(1);
+		var race = Race;
+		Do("escape");
+		Assert.True(race.LoadImage.activeSelf);
+		Assert.NotSame(race, Race);
+		Assert.Equal("You:0", Race.DriftCounterTxt.text);
+	}
+}
