@@ -69,6 +69,9 @@ public class LapManager : MonoBehaviour
 	void Start () 
 	{
 		GameOver=false;
+		LevelDone=false;
+		StartTime=Time.timeSinceLevelLoad+MaxFinishTime;
+		StartGame=true;
 
         int firstTime = PlayerPrefs.GetInt("firsttime", 0);
 
@@ -374,6 +377,7 @@ public class LapManager : MonoBehaviour
 				}
 				if(NoOfLapsPasses==NoOfLapsToPass)
 				{
+					StartGame=false;
 					RccCamera.gameObject.SetActive(false);
 					MainCamera.gameObject.SetActive(true);
 

@@ -49,6 +49,39 @@ public class RaceTests : SceneTest
 		Assert.False(Race.Winner.activeSelf || Race.TryAgain.activeSelf);
 		Assert.Equal("RivalImage1", Race.Rival.sprite.name);
 		Assert.Equal(1, PlayerPrefs.GetInt("IsLevel3Bought?", 0));
+		// The finish stops the clock: running out of time later changes nothing.
+		Do("wait 80");
+		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+		Assert.False(Race.Winner.activeSelf || Race.TryAgain.activeSelf);
+	}
+
+	[Fact]
+	public void TheClockCountsDownFromEightySecondsThenEndsTheRace()
+	{
+		Program.Open(1);
+		Do("wait 10");
+		Assert.Equal("1:10:98", Race.TimeTxt.text);
+		Do("wait 70");
+		Assert.False(Race.LevelComplete.activeSelf);
+		Do("wait 2");
+		Assert.Equal("00:00:000 ", Race.TimeTxt.text);
+		Assert.True(Race.LevelComplete.activeSelf);
+		Assert.True(Race.Winner.activeSelf && Race.TryAgain.activeSelf);
+	}
+
+	[Fact]
+	public void TheRivalScoresFromEightSecondsEvenInARaceLoadedAgainAfterAFinish()
+	{
+		Program.Open(1);
+		Do("pass Finish", "pass SubPoint", "pass SubPoint2", "pass Finish", "wait 3", "escape");
+		Do("wait 0.5", "drift", "wait 2", "straight", "wait 5");
+		Assert.Equal("", Race.RivalDriftCounterTxt.text);
+		Do("wait 1");
+		Assert.Matches("^Sophia:[1-9][0-9]*$", Race.RivalDriftCounterTxt.text);
+		Assert.Equal("1st / 2", Race.LapNoTxt.text);
+		// At least 41 gains of 100 or more pass the player's 3872.
+		Do("wait 50");
+		Assert.Equal("2nd / 2", Race.LapNoTxt.text);
 	}
 
 	[Fact]
