@@ -114,9 +114,7 @@ public class LapManager : MonoBehaviour
 				EdgeCoins=DriftCount/24;
 				CoinsEarned=PlayerPrefs.GetInt(GameManager.CoinsCounterKey,0);
 				CoinsEarned=CoinsEarned+EdgeCoins;
-				// The total is read from GameManager.CoinsCounterKey but written to "CoinsEarned",
-				// so the garage, which reads CoinsCounterKey, never sees these coins.
-				PlayerPrefs.SetInt("CoinsEarned",CoinsEarned);
+				PlayerPrefs.SetInt(GameManager.CoinsCounterKey,CoinsEarned);
 				TotalCoinsEarnedTxt.text=string.Empty+CoinsEarned;
                 TimeTxt.text = "00:00:000 ";
 				Invoke("LevelCompleted", 1);

@@ -56,17 +56,19 @@ public class RaceTests : SceneTest
 	}
 
 	[Fact]
-	public void TheClockCountsDownFromEightySecondsThenEndsTheRace()
+	public void TheClockCountsDownFromEightySecondsThenEndsTheRaceAndSavesTheDriftCoins()
 	{
+		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 100);
 		Program.Open(1);
-		Do("wait 10");
-		Assert.Equal("1:10:98", Race.TimeTxt.text);
+		Do("wait 0.5", "drift", "wait 2", "straight", "wait 7.5");
+		Assert.Equal("1:10:95", Race.TimeTxt.text);
 		Do("wait 70");
 		Assert.False(Race.LevelComplete.activeSelf);
 		Do("wait 2");
 		Assert.Equal("00:00:000 ", Race.TimeTxt.text);
 		Assert.True(Race.LevelComplete.activeSelf);
 		Assert.True(Race.Winner.activeSelf && Race.TryAgain.activeSelf);
+		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 	}
 
 	[Fact]
