@@ -124,11 +124,11 @@ public class LapManager : MonoBehaviour
 			// less, and this is also zero before StartGame is set.
 			Timer=StartTime - Time.timeSinceLevelLoad;
 			
-			// Example: Timer 75.4 shows "1:15:40". The seconds part is rounded, not truncated, so
-			// 59.6 shows as "60".
+			// Example: Timer 75.4 shows "1:15:40". The seconds and hundredths are cut to whole
+			// numbers, not rounded, so 59.6 shows as "59".
 			string minutes = ((int)Timer / 60).ToString();
-			string seconds = (Timer % 60).ToString("f0");
-			string millisecond = ((Timer*100f)%100).ToString("f0");
+			string seconds = ((int)(Timer % 60)).ToString();
+			string millisecond = ((int)((Timer*100f)%100)).ToString();
 			TimeTxt.text=minutes +":"+ seconds +":"+ millisecond;
 		}
 		else

@@ -61,7 +61,7 @@ public class RaceTests : SceneTest
 		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 100);
 		Program.Open(1);
 		Do("wait 0.5", "drift", "wait 2", "straight", "wait 7.5");
-		Assert.Equal("1:10:95", Race.TimeTxt.text);
+		Assert.Equal("1:9:94", Race.TimeTxt.text);
 		Do("wait 70");
 		Assert.False(Race.LevelComplete.activeSelf);
 		Do("wait 2");
@@ -69,6 +69,14 @@ public class RaceTests : SceneTest
 		Assert.True(Race.LevelComplete.activeSelf);
 		Assert.True(Race.Winner.activeSelf && Race.TryAgain.activeSelf);
 		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+	}
+
+	[Fact]
+	public void TheClockCutsSecondsAndHundredthsToWholeNumbers()
+	{
+		Program.Open(1);
+		Engine.Frame(80 - 1 / 60f - 10.996f);
+		Assert.Equal("0:10:99", Race.TimeTxt.text);
 	}
 
 	[Fact]
