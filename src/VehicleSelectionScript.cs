@@ -85,19 +85,18 @@ public class VehicleSelectionScript : MonoBehaviour
 			PricePanel.gameObject.SetActive(false);
 		}
 
-		// These are display strings only. Some differ from the amounts BuyVehicle charges: car 1
-		// charges 10000 and car 2 charges 20000.
+		// These are display strings only. Each shows the amount that BuyVehicle charges for the car.
 		if(VehicleNumber==1)
 		{
-			VehiclePrice.text="5,000";
-			BuyVehiclePrice.text="5,000";
+			VehiclePrice.text="10,000";
+			BuyVehiclePrice.text="10,000";
 
 		}
 
 		if(VehicleNumber==2)
 		{
-			VehiclePrice.text="15,000";
-			BuyVehiclePrice.text="15,000";
+			VehiclePrice.text="20,000";
+			BuyVehiclePrice.text="20,000";
 		}
 		
 		if(VehicleNumber==3)
@@ -126,8 +125,8 @@ public class VehicleSelectionScript : MonoBehaviour
 		}		
 		if(VehicleNumber==7)
 		{
-			VehiclePrice.text="2,00,000";
-			BuyVehiclePrice.text="2,00,000";
+			VehiclePrice.text="1,50,000";
+			BuyVehiclePrice.text="1,50,000";
 		}
 		if(VehicleNumber==8)
 		{

@@ -36,16 +36,22 @@ public class GarageTests : SceneTest
 	}
 
 	[Fact]
-	public void BuyVehicleSpendsSavedCoinsAndOwnsTheCar()
+	public void BuyVehicleSpendsTheShownPriceAndOwnsTheCar()
 	{
-		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 12000);
+		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 1030000);
 		Program.Open(0);
-		Do("NextVehicle");
-		Assert.True(Garage.BuyButton.activeSelf && Garage.PricePanel.activeSelf);
-		Do("BuyVehicle");
-		Assert.Equal(2000, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
-		Assert.Equal(1, PlayerPrefs.GetInt("IsVehicle2Bought?", 0));
-		Assert.True(Garage.SelectBtnPanel.activeSelf);
+		for (var car = 2; car <= 9; car++)
+		{
+			Do("NextVehicle");
+			Assert.True(Garage.BuyButton.activeSelf && Garage.PricePanel.activeSelf);
+			Assert.Equal(Garage.VehiclePrice.text, Garage.BuyVehiclePrice.text);
+			var coins = PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0);
+			Do("BuyVehicle");
+			Assert.Equal(coins - int.Parse(Garage.BuyVehiclePrice.text.Replace(",", "")), PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+			Assert.Equal(1, PlayerPrefs.GetInt("IsVehicle" + car + "Bought?", 0));
+			Assert.True(Garage.SelectBtnPanel.activeSelf);
+		}
+		Assert.Equal("0", Garage.CoinsTxt.text);
 		Assert.False(Garage.NotEnoughMoney.activeSelf);
 	}
 
