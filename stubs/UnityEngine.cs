@@ -65,7 +65,6 @@ namespace UnityEngine
 		{
 			var component = (Component)Activator.CreateInstance(type);
 			component.gameObject = this;
-			component.name = name;
 			components.Add(component);
 			return component;
 		}
