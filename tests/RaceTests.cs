@@ -4,6 +4,9 @@ using Xunit;
 public class RaceTests : SceneTest
 {
 	static LapManager Race { get { return (LapManager)Program.scene; } }
+	// The drift of the first test: it scores DriftPoints.
+	static readonly string[] ScoredDrift = { "wait 0.5", "drift", "wait 2", "straight" };
+	const int DriftPoints = 3872;
 
 	[Fact]
 	public void AnEndedDriftAddsItsPointsWithTheTierMultiplier()
@@ -35,13 +38,13 @@ public class RaceTests : SceneTest
 	{
 		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 100);
 		Program.Open(1);
-		Do("wait 0.5", "drift", "wait 2", "straight");
+		Do(ScoredDrift);
 		Do("pass Finish", "pass SubPoint2", "pass Finish");
 		Assert.False(Race.MainCamera.activeSelf);
 		Do("pass SubPoint", "pass SubPoint2", "pass Finish");
 		Assert.True(Race.MainCamera.activeSelf);
 		Assert.False(Race.RccCamera.activeSelf);
-		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+		Assert.Equal(100 + DriftPoints / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 		Assert.False(Race.LevelComplete.activeSelf);
 		Do("wait 2");
 		Assert.True(Race.LevelComplete.activeSelf);
@@ -51,7 +54,7 @@ public class RaceTests : SceneTest
 		Assert.Equal(1, PlayerPrefs.GetInt("IsLevel3Bought?", 0));
 		// The finish stops the clock: running out of time later changes nothing.
 		Do("wait 80");
-		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+		Assert.Equal(100 + DriftPoints / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 		Assert.False(Race.Winner.activeSelf || Race.TryAgain.activeSelf);
 	}
 
@@ -60,7 +63,8 @@ public class RaceTests : SceneTest
 	{
 		PlayerPrefs.SetInt(GameManager.CoinsCounterKey, 100);
 		Program.Open(1);
-		Do("wait 0.5", "drift", "wait 2", "straight", "wait 7.5");
+		Do(ScoredDrift);
+		Do("wait 7.5");
 		Assert.Equal("1:9:94", Race.TimeTxt.text);
 		Do("wait 70");
 		Assert.False(Race.LevelComplete.activeSelf);
@@ -68,7 +72,7 @@ public class RaceTests : SceneTest
 		Assert.Equal("00:00:000 ", Race.TimeTxt.text);
 		Assert.True(Race.LevelComplete.activeSelf);
 		Assert.True(Race.Winner.activeSelf && Race.TryAgain.activeSelf);
-		Assert.Equal(100 + 3872 / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+		Assert.Equal(100 + DriftPoints / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 	}
 
 	[Fact]
@@ -84,12 +88,13 @@ public class RaceTests : SceneTest
 	{
 		Program.Open(1);
 		Do("pass Finish", "pass SubPoint", "pass SubPoint2", "pass Finish", "wait 3", "escape");
-		Do("wait 0.5", "drift", "wait 2", "straight", "wait 5");
+		Do(ScoredDrift);
+		Do("wait 5");
 		Assert.Equal("", Race.RivalDriftCounterTxt.text);
 		Do("wait 1");
 		Assert.Matches("^Sophia:[1-9][0-9]*$", Race.RivalDriftCounterTxt.text);
 		Assert.Equal("1st / 2", Race.LapNoTxt.text);
-		// At least 41 gains of 100 or more pass the player's 3872.
+		// At least 41 gains of 100 or more pass the player's DriftPoints.
 		Do("wait 50");
 		Assert.Equal("2nd / 2", Race.LapNoTxt.text);
 	}
