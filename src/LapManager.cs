@@ -81,7 +81,7 @@ public class LapManager : MonoBehaviour
 
         }
 
-        OrigionalColor=new Color(255,180,20,255);
+        OrigionalColor=new Color(255/255f,180/255f,20/255f,255/255f);
 
         LevelNo=PlayerPrefs.GetInt("SelectedLevel",1);
 
@@ -139,6 +139,13 @@ public class LapManager : MonoBehaviour
 
 		if(RCC_CarControllerV3.NowShowDriftingText)
 		{
+			// A drift that starts before the last one's reset runs that reset now, so it starts at
+			// zero.
+			if(IsInvoking("RemoveTempDrift"))
+			{
+				CancelInvoke("RemoveTempDrift");
+				RemoveTempDrift();
+			}
 			OneTime=false;
 			TempDriftCounterTxt.color=OrigionalColor;
 			// Adds 8 points every frame while drifting, so the total depends on frame rate. At 60
@@ -218,8 +225,7 @@ public class LapManager : MonoBehaviour
 					TempDriftCounterTxt.text="+"+DriftTemporaryCount;
 
 				}
-					// The count is reset after 0.2 s, so a drift that starts again within that
-					// time can be wiped out.
+					// The count is reset after 0.2 s, or as soon as the next drift starts.
 					Invoke("RemoveTempDrift",0.2f);
 			}
 			else
@@ -373,7 +379,9 @@ public class LapManager : MonoBehaviour
 				{
 					LapNo=NoOfLapsPasses+1;
 				}
-				if(NoOfLapsPasses==NoOfLapsToPass)
+				// The laps end the race only while it runs: not again after a finish or once the time
+				// has run out.
+				if(NoOfLapsPasses==NoOfLapsToPass && StartGame && !GameOver)
 				{
 					StartGame=false;
 					RccCamera.gameObject.SetActive(false);

@@ -322,12 +322,12 @@ public class VehicleSelectionScript : MonoBehaviour
 
 
 	/// <summary>
-	/// Saves the car index before loading scene 1. The delayed interstitial is queued on this
-	/// object while that scene loads.
+	/// Saves the car index before loading scene 1. The interstitial is shown before the load, which
+	/// ends this object and any Invoke queued on it.
 	/// </summary>
 	public void SelectVehicle()
 	{
-        Invoke("showInterstitial", 1.5f);
+        showInterstitial();
         audio.clip=ButtonClickSound;audio.Play();
 		// The lap scene reads this key to know which car to use.
 		PlayerPrefs.SetInt("SelectedVehicle",VehicleNumber);

@@ -35,6 +35,16 @@ namespace UnityEngine
 			Engine.invokes.Add((Time.timeSinceLevelLoad + time, this, methodName));
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Engine.invokes.RemoveAll(i => i.script == this && i.method == methodName);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.invokes.Exists(i => i.script == this && i.method == methodName);
+		}
+
 		internal void Call(string methodName, params object[] args)
 		{
 			GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);

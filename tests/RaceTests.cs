@@ -52,8 +52,9 @@ public class RaceTests : SceneTest
 		Assert.False(Race.Winner.activeSelf || Race.TryAgain.activeSelf);
 		Assert.Equal("RivalImage1", Race.Rival.sprite.name);
 		Assert.Equal(1, PlayerPrefs.GetInt("IsLevel3Bought?", 0));
-		// The finish stops the clock: running out of time later changes nothing.
-		Do("wait 80");
+		// The finish stops the clock and ends the race once: another lap or running out of time
+		// later changes nothing.
+		Do("pass SubPoint", "pass SubPoint2", "pass Finish", "wait 80");
 		Assert.Equal(100 + DriftPoints / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 		Assert.False(Race.Winner.activeSelf || Race.TryAgain.activeSelf);
 	}
@@ -66,12 +67,16 @@ public class RaceTests : SceneTest
 		Do(ScoredDrift);
 		Do("wait 7.5");
 		Assert.Equal("1:9:94", Race.TimeTxt.text);
-		Do("wait 70");
+		Do("pass Finish", "pass SubPoint", "pass SubPoint2", "wait 70");
 		Assert.False(Race.LevelComplete.activeSelf);
 		Do("wait 2");
 		Assert.Equal("00:00:000 ", Race.TimeTxt.text);
 		Assert.True(Race.LevelComplete.activeSelf);
 		Assert.True(Race.Winner.activeSelf && Race.TryAgain.activeSelf);
+		Assert.Equal(100 + DriftPoints / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
+		// Crossing the line after the time ran out ends the race no second time.
+		Do("pass Finish", "wait 3");
+		Assert.False(Race.MainCamera.activeSelf);
 		Assert.Equal(100 + DriftPoints / 24, PlayerPrefs.GetInt(GameManager.CoinsCounterKey, 0));
 	}
 
