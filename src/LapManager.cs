@@ -107,15 +107,15 @@ public class LapManager : MonoBehaviour
 			if(StartTime <= Time.timeSinceLevelLoad)
 			{
 				GameOver=true;
-				LevDriftScore.text= string.Empty+DriftCount;
+				LevDriftScore.text= DriftCount.ToString();
 				// One coin for every 24 drift points, with integer division. Example: 1000 points
 				// give 41 coins.
-				LevDriftCoins.text=string.Empty+DriftCount/24;
+				LevDriftCoins.text=(DriftCount/24).ToString();
 				EdgeCoins=DriftCount/24;
 				CoinsEarned=PlayerPrefs.GetInt(GameManager.CoinsCounterKey,0);
 				CoinsEarned=CoinsEarned+EdgeCoins;
 				PlayerPrefs.SetInt(GameManager.CoinsCounterKey,CoinsEarned);
-				TotalCoinsEarnedTxt.text=string.Empty+CoinsEarned;
+				TotalCoinsEarnedTxt.text=CoinsEarned.ToString();
                 TimeTxt.text = "00:00:000 ";
 				Invoke("LevelCompleted", 1);
 			}
@@ -388,8 +388,8 @@ public class LapManager : MonoBehaviour
 					MainCamera.gameObject.SetActive(true);
 
 					Invoke("LevelCompleted",2);
-					LevDriftScore.text=string.Empty+ DriftCount;
-					LevDriftCoins.text=string.Empty+DriftCount/24;
+					LevDriftScore.text=DriftCount.ToString();
+					LevDriftCoins.text=(DriftCount/24).ToString();
 					EdgeCoins=DriftCount/24;
 					
 					CoinsEarned=PlayerPrefs.GetInt(GameManager.CoinsCounterKey,0);
@@ -398,7 +398,7 @@ public class LapManager : MonoBehaviour
 					
 					CoinsEarned=CoinsEarned+EdgeCoins;
 					PlayerPrefs.SetInt(GameManager.CoinsCounterKey,CoinsEarned);
-					TotalCoinsEarnedTxt.text=string.Empty+CoinsEarned;
+					TotalCoinsEarnedTxt.text=CoinsEarned.ToString();
 				}
 
 			}

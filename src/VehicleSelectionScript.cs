@@ -68,7 +68,7 @@ public class VehicleSelectionScript : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-        CoinsTxt.text=string.Empty + Coins;
+        CoinsTxt.text=Coins.ToString();
 		// Only the current car turns. Browsing keeps exactly one car active.
 		Vehicle[VehicleNumber].transform.Rotate(-Vector3.up * Speed * Time.deltaTime);
 
