@@ -84,7 +84,7 @@ public class RaceTests : SceneTest
 	public void TheClockCutsSecondsAndHundredthsToWholeNumbers()
 	{
 		Program.Open(1);
-		Engine.Frame(80 - 1 / 60f - 10.996f);
+		Engine.Frame(LapManager.MaxFinishTime - 1 / 60f - 10.996f);
 		Assert.Equal("0:10:99", Race.TimeTxt.text);
 	}
 
